@@ -32,6 +32,9 @@ public class AnimatorProxy : MonoBehaviour
         var primaryStateInfo = this.PrimaryAnimator.GetCurrentAnimatorStateInfo(0);
         foreach (AnimatorControllerParameter parameter in this.m_primaryParameters)
         {
+            if (this.IgnoredParameters.Contains(parameter.name))
+                continue;
+
             foreach (Animator secondaryAnimator in this.SecondaryAnimators)
             {
                 if (secondaryAnimator == null)
