@@ -30,7 +30,7 @@ public class AnimatorProxyTests
     {
         Assert.Same(Parameters, typeof(AnimatorProxy).GetField("m_primaryParameters", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(this.Awake()));
         this.m_primary = null;
-        Assert.ThrowsAny<System.Exception>(() => this.Awake());
+        Assert.Throws<System.Exception>(() => this.Awake());
     }
 
     [Fact]
